@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace CO2Web.Templates.Pages.Admin
+{
+    public partial class ProductsSave : BaseAdminPage
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+
+        /// <summary>
+        /// The work happens in Render so that the response body is only "ok", with no page markup.
+        /// </summary>
+        protected override void Render(HtmlTextWriter writer)
+        {
+            var lines = File.ReadAllLines(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"), System.Text.Encoding.ASCII);
+            // The header decides how many fields are expected, numbered field_1 to field_N.
+            var noFields = lines.Take(1).First().Split(';').Count();
+
+            if (string.IsNullOrEmpty(Request["row_id"]))
+            {
+                var toSave = new string[noFields];
+                for (int i = 1; i <= noFields; i++)
+                {
+                    // A field missing from the request becomes null, which Join writes as an empty
+                    // cell.
+                    toSave[i - 1] = Request["field_" + i];
+                }
+                // The new row is appended, so it gets the next index after the existing rows.
+                File.AppendAllText(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"), string.Join(";", toSave) + Environment.NewLine, System.Text.Encoding.ASCII);
+            }
+            else
+            {
+                var rowId = int.Parse(Request["row_id"]);
+                var normalLines = lines.Select(x => x.Split(';')).ToArray();
+                for (int i = 1; i <= noFields; i++)
+                {
+                    // Adding one skips the header line; only the first noFields cells of the row
+                    // are replaced.
+                    normalLines[rowId + 1][i - 1] = Request["field_" + i];
+                }
+                File.WriteAllLines(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"), normalLines.Select(x => string.Join(";", x)), System.Text.Encoding.ASCII);
+            }
+            writer.Write("ok");
+        }
+    }
+}
