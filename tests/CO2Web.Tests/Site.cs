@@ -107,7 +107,8 @@ namespace CO2Web.Tests
 
         public void Dispose()
         {
-            _server.Kill(true);
+            // TERM lets start.sh stop nginx and Mono and remove its own temp folder.
+            Process.Start("kill", _server.Id.ToString()).WaitForExit();
             _server.WaitForExit();
             Directory.Delete(Root, true);
         }
