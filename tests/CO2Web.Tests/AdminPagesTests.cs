@@ -22,11 +22,21 @@ namespace CO2Web.Tests
 
         private string Table => File.ReadAllText(_site.FilePath("App_Data/table.csv"));
 
-        private async Task<int> AppendRow(HttpClient client, string material)
+        /// <summary>
+        /// Sends a row's 99 fields, the given ones first and the rest empty, with row_id when one is given.
+        /// </summary>
+        private static async Task Save(HttpClient client, string rowId, params string[] values)
         {
-            var fields = Enumerable.Range(1, 99).ToDictionary(i => "field_" + i, i => i == 1 ? material : "");
+            var fields = Enumerable.Range(1, 99).ToDictionary(i => "field_" + i, i => i <= values.Length ? values[i - 1] : "");
+            if (rowId != null)
+                fields["row_id"] = rowId;
             var response = await client.PostAsync(Admin + "productssave.aspx", new FormUrlEncodedContent(fields));
             Assert.Equal("ok", await response.Content.ReadAsStringAsync());
+        }
+
+        private async Task<int> AppendRow(HttpClient client, string material)
+        {
+            await Save(client, null, material);
             return File.ReadAllLines(_site.FilePath("App_Data/table.csv")).Length - 2;
         }
 
@@ -75,10 +85,7 @@ namespace CO2Web.Tests
             var page = await client.GetStringAsync(Admin + "productsedit.aspx?id=" + row);
             Assert.Contains("<input name=\"field_1\" value=\"Tray\" />", page);
 
-            var fields = Enumerable.Range(1, 99).ToDictionary(i => "field_" + i, i => i == 1 ? "Tray" : i == 2 ? "2 L" : "");
-            fields["row_id"] = row.ToString();
-            var response = await client.PostAsync(Admin + "productssave.aspx", new FormUrlEncodedContent(fields));
-            Assert.Equal("ok", await response.Content.ReadAsStringAsync());
+            await Save(client, row.ToString(), "Tray", "2 L");
             Assert.Equal("Tray;2 L" + new string(';', 97), File.ReadAllLines(_site.FilePath("App_Data/table.csv"))[row + 1]);
         }
 
