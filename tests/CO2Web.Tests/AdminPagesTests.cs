@@ -79,25 +79,29 @@ namespace CO2Web.Tests
         public async Task ProductsSave_AppendsRow_ThenEditsIt()
         {
             var client = await _site.Admin();
-            var row = await AppendRow(client, "Tray");
-            Assert.EndsWith("\nTray" + new string(';', 98) + "\n", Table);
+            var row = await AppendRow(client, "Tråg");
+            Assert.EndsWith("\nTråg" + new string(';', 98) + "\n", Table);
+            Assert.Contains("\"Tråg\"", await client.GetStringAsync(Admin + "products.aspx"));
 
             var page = await client.GetStringAsync(Admin + "productsedit.aspx?id=" + row);
-            Assert.Contains("<input name=\"field_1\" value=\"Tray\" />", page);
+            Assert.Contains("<input name=\"field_1\" value=\"Tr&#229;g\" />", page);
 
-            await Save(client, row.ToString(), "Tray", "2 L");
-            Assert.Equal("Tray;2 L" + new string(';', 97), File.ReadAllLines(_site.FilePath("App_Data/table.csv"))[row + 1]);
+            // The table has no quoting: a separator in a value must not add a column.
+            await Save(client, row.ToString(), "Tråg", "2;3 L");
+            Assert.Equal("Tråg;2,3 L" + new string(';', 97), File.ReadAllLines(_site.FilePath("App_Data/table.csv"))[row + 1]);
         }
 
         [Fact]
         public async Task ProductsDelete_RemovesRow()
         {
             var client = await _site.Admin();
+            await AppendRow(client, "Låda");
             var row = await AppendRow(client, "Crate");
             Assert.Contains("Crate", Table);
             await client.GetAsync(Admin + "productsdelete.aspx?id=" + row);
             Assert.DoesNotContain("Crate", Table);
             Assert.Contains("Pouch", Table);
+            Assert.Contains("\nLåda;", Table);
         }
 
         [Fact]
@@ -164,6 +168,9 @@ namespace CO2Web.Tests
             var client = await _site.Admin();
             var url = Admin + "test.aspx";
             var page = await client.GetStringAsync(url);
+            var response = await Site.Post(client, url, page, new Dictionary<string, string> { [Site.Content + "btnSave"] = "Save" });
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+
             page = await (await Site.Post(client, url, page, new Dictionary<string, string>
             {
                 ["__EVENTTARGET"] = Site.Content + "tree",

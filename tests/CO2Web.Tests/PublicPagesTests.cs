@@ -1,5 +1,4 @@
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
 using Xunit;
@@ -42,10 +41,17 @@ namespace CO2Web.Tests
         }
 
         [Fact]
+        public async Task Gallery_UnknownId_ShowsTopLevel()
+        {
+            var page = await _site.Client().GetStringAsync("/templates/pages/imagepage.aspx?id=Tin");
+            Assert.Contains("<a href=\"?id=Carton\">", page);
+        }
+
+        [Fact]
         public async Task Gallery_SkipsSingleChildLevel()
         {
             var page = await _site.Client().GetStringAsync("/templates/pages/imagepage.aspx?id=Bottle");
-            Assert.Contains("<a href=\"?id=Bottle---0.5 L\">0.5 L</a>", page);
+            Assert.Contains("<a href=\"?id=Bottle---0.5+L\">0.5 L</a>", page);
             Assert.Contains("?id=Bottle---0.5+L---Screw+cap", page);
             Assert.Contains("?id=Bottle---0.5+L---Sports+cap", page);
         }
@@ -55,7 +61,7 @@ namespace CO2Web.Tests
         {
             var response = await _site.Client().GetAsync("/templates/pages/imagepage.aspx?id=Carton---1+L---Screw+cap");
             Assert.Equal(HttpStatusCode.Found, response.StatusCode);
-            Assert.Equal("/templates/pages/resultpage.aspx?id=Carton---1 L---Screw cap---Standard", response.Headers.NonValidated["Location"].Single());
+            Assert.Equal("/templates/pages/resultpage.aspx?id=Carton---1+L---Screw+cap---Standard", response.Headers.Location.OriginalString);
         }
 
         [Fact]
@@ -77,6 +83,17 @@ namespace CO2Web.Tests
             var page = await _site.Client().GetStringAsync("/templates/pages/resultpage.aspx?id=Carton---1+L---No+cap---Standard");
             Assert.Contains("<td>Total weight</td><td>25 g</td>", page);
             Assert.DoesNotContain("Cap and opening", page);
+        }
+
+        [Fact]
+        public async Task ResultPage_WithoutKnownId_RedirectsToGallery()
+        {
+            foreach (var url in new[] { "resultpage.aspx", "resultpage.aspx?id=Tin" })
+            {
+                var response = await _site.Client().GetAsync("/templates/pages/" + url);
+                Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+                Assert.Equal("/templates/pages/imagepage.aspx", response.Headers.Location.OriginalString);
+            }
         }
     }
 }

@@ -180,33 +180,41 @@ namespace CO2Web.Library
         public static List<TranslationGroup> Groups { get; private set; }
 
         /// <summary>
+        /// Guards Groups and the JSON file, which all requests share.
+        /// </summary>
+        public static readonly object SyncRoot = new object();
+
+        /// <summary>
         /// Looks up a text and creates a "Missing:" placeholder for any unknown group or key,
         /// writing it to disk so admins can fill it in.
         /// </summary>
         public static string Translate(string key, string group, params object[] parameters)
         {
-            EnsureLoaded();
-
-            bool save = false;
-            TranslationGroup foundGroup = Groups.Where(x => x.Name == group).FirstOrDefault();
-            if (foundGroup == null)
+            lock (SyncRoot)
             {
-                foundGroup = new TranslationGroup() { Name = group };
-                Groups.Add(foundGroup);
-                save = true;
-            }
+                EnsureLoaded();
 
-            Translation trans = foundGroup.Translations.Where(x => x.Key == key).FirstOrDefault();
-            if (trans == null)
-            {
-                trans = new Translation() { Key = key, Value = "Missing: " + foundGroup.Name + "/" + key };
-                foundGroup.Translations.Add(trans);
-                save = true;
-            }
+                bool save = false;
+                TranslationGroup foundGroup = Groups.Where(x => x.Name == group).FirstOrDefault();
+                if (foundGroup == null)
+                {
+                    foundGroup = new TranslationGroup() { Name = group };
+                    Groups.Add(foundGroup);
+                    save = true;
+                }
 
-            if (save)
-                Save();
-            return trans.Value;
+                Translation trans = foundGroup.Translations.Where(x => x.Key == key).FirstOrDefault();
+                if (trans == null)
+                {
+                    trans = new Translation() { Key = key, Value = "Missing: " + foundGroup.Name + "/" + key };
+                    foundGroup.Translations.Add(trans);
+                    save = true;
+                }
+
+                if (save)
+                    Save();
+                return trans.Value;
+            }
         }
 
         private static void Save()
@@ -235,12 +243,15 @@ namespace CO2Web.Library
         /// </summary>
         public static void Update(string group, string key, string value)
         {
-            EnsureLoaded();
+            lock (SyncRoot)
+            {
+                EnsureLoaded();
 
-            var trans = Groups.Where(x => x.Name == group).First().Translations.Where(x => x.Key == key).First();
-            trans.Value = value;
+                var trans = Groups.Where(x => x.Name == group).First().Translations.Where(x => x.Key == key).First();
+                trans.Value = value;
 
-            Save();
+                Save();
+            }
         }
     }
 

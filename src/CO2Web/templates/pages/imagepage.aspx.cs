@@ -24,12 +24,10 @@ namespace CO2Web.Templates.Pages
             List<Node> top = Node.LoadFromCSV();
 
             pcCrumb.Controls.Add(new HyperLink() { NavigateUrl = "imagepage.aspx", Text = Translate("Start page title", "Gallery") });
-            if (!string.IsNullOrEmpty(Request["id"]))
+            // An id not in the tree finds no node, and the gallery shows the top level as without one.
+            CurrentNode = string.IsNullOrEmpty(Request["id"]) ? null : FindNode(top, Request["id"]);
+            if (CurrentNode != null)
             {
-
-                // An id not in the tree returns null, and the next line throws.
-                CurrentNode = FindNode(top, Request["id"]);
-                
                 if(CurrentNode.Nodes.Count == 1)
                 {
                     // Single-child chains are skipped so the visitor never has to choose from one
@@ -43,7 +41,7 @@ namespace CO2Web.Templates.Pages
                 // A leaf has nothing to browse, so the visitor goes to its result page.
                 if(CurrentNode.Nodes.Count == 0)
                 {
-                    Response.Redirect("/templates/pages/resultpage.aspx?id=" + CurrentNode.ID);
+                    Response.Redirect("/templates/pages/resultpage.aspx?id=" + HttpUtility.UrlEncode(CurrentNode.ID));
                 }
 
                 // After the redirect check, the gallery shows the children of the current node.
@@ -58,7 +56,7 @@ namespace CO2Web.Templates.Pages
                     if (!path.EndsWith(Node.IDDelimiter))
                     {
                         pcCrumb.Controls.Add(new LiteralControl() { Text = " / " });
-                        pcCrumb.Controls.Add(new HyperLink() { NavigateUrl = "?id=" + path, Text = crumb[i] });
+                        pcCrumb.Controls.Add(new HyperLink() { NavigateUrl = "?id=" + HttpUtility.UrlEncode(path), Text = crumb[i] });
                     }
                 }
             }

@@ -53,7 +53,7 @@ namespace CO2Web.Templates.Pages
         #region Private functions
 
         /// <summary>
-        /// The gallery link always comes first; the segment links follow only when an id is given.
+        /// The gallery link always comes first; the segment links follow for the product found by its id.
         /// </summary>
         private void AssignData()
         {
@@ -64,9 +64,15 @@ namespace CO2Web.Templates.Pages
                 Text = Translate("Start page title", "Gallery")
             });
 
-            if (!string.IsNullOrEmpty(Request["id"]))
+            this.CurrentNode = string.IsNullOrEmpty(Request["id"]) ? null : FindNode(nodes, Request["id"]);
+            // Without a product found by its id there is nothing to show, so the visitor goes back
+            // to the gallery.
+            if (this.CurrentNode == null)
             {
-                this.CurrentNode = FindNode(nodes, Request["id"]);
+                Response.Redirect("imagepage.aspx");
+            }
+            else
+            {
                 nodes = this.CurrentNode.Nodes;
 
                 // An ID holds its ancestors' names joined by "---", so "A---B---C" yields the
@@ -82,7 +88,7 @@ namespace CO2Web.Templates.Pages
                         pcCrumb.Controls.Add(new LiteralControl { Text = " / " });
                         pcCrumb.Controls.Add(new HyperLink
                         {
-                            NavigateUrl = "imagepage.aspx?id=" + tmp,
+                            NavigateUrl = "imagepage.aspx?id=" + HttpUtility.UrlEncode(tmp),
                             Text = a[i]
                         });
                     }

@@ -26,8 +26,8 @@ namespace CO2Web.Templates.Pages.Admin
 
         private void LoadData()
         {
-            // Read as ASCII, so non-ASCII bytes in the table come out as '?'.
-            var lines = File.ReadAllLines(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"), System.Text.Encoding.ASCII);
+            // Read as UTF-8, as the save and delete pages write it.
+            var lines = File.ReadAllLines(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"), System.Text.Encoding.UTF8);
 
             DataFields = lines.First().Split(';').ToList();
             // Adds a synthetic ID column at position 0 that holds the zero-based data row index.

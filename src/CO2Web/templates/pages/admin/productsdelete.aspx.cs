@@ -17,13 +17,13 @@ namespace CO2Web.Templates.Pages.Admin
 
             var rowId = int.Parse(Request["id"]);
 
-            var lines = File.ReadAllLines(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"), System.Text.Encoding.ASCII).ToList();
+            var lines = File.ReadAllLines(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"), System.Text.Encoding.UTF8).ToList();
 
             // The id is a zero-based data row index; adding one skips the header line.
             lines.RemoveAt(rowId + 1);
             
-            // The file is rewritten as ASCII, matching how it was read.
-            File.WriteAllLines(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"), lines, System.Text.Encoding.ASCII);
+            // The file is rewritten as UTF-8, matching how it was read.
+            File.WriteAllLines(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"), lines, new System.Text.UTF8Encoding());
         }
     }
 }

@@ -22,7 +22,7 @@ namespace CO2Web.Templates.Pages.Admin
 
         private void LoadData()
         {
-            var lines = File.ReadAllLines(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"), System.Text.Encoding.ASCII);
+            var lines = File.ReadAllLines(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"), System.Text.Encoding.UTF8);
 
             // Without an id DataValues stays null, so the page shows an empty form for a new row.
             if (!string.IsNullOrEmpty(Request["id"]))

@@ -20,7 +20,7 @@ namespace CO2Web.Templates.Pages.Admin
         /// </summary>
         protected override void Render(HtmlTextWriter writer)
         {
-            var lines = File.ReadAllLines(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"), System.Text.Encoding.ASCII);
+            var lines = File.ReadAllLines(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"), System.Text.Encoding.UTF8);
             // The header decides how many fields are expected, numbered field_1 to field_N.
             var noFields = lines.Take(1).First().Split(';').Count();
 
@@ -30,11 +30,12 @@ namespace CO2Web.Templates.Pages.Admin
                 for (int i = 1; i <= noFields; i++)
                 {
                     // A field missing from the request becomes null, which Join writes as an empty
-                    // cell.
-                    toSave[i - 1] = Request["field_" + i];
+                    // cell; the table has no quoting, so a separator or line break in a value is
+                    // replaced.
+                    toSave[i - 1] = Request["field_" + i]?.Replace(';', ',').Replace('\r', ' ').Replace('\n', ' ');
                 }
                 // The new row is appended, so it gets the next index after the existing rows.
-                File.AppendAllText(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"), string.Join(";", toSave) + Environment.NewLine, System.Text.Encoding.ASCII);
+                File.AppendAllText(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"), string.Join(";", toSave) + Environment.NewLine, new System.Text.UTF8Encoding());
             }
             else
             {
@@ -44,9 +45,9 @@ namespace CO2Web.Templates.Pages.Admin
                 {
                     // Adding one skips the header line; only the first noFields cells of the row
                     // are replaced.
-                    normalLines[rowId + 1][i - 1] = Request["field_" + i];
+                    normalLines[rowId + 1][i - 1] = Request["field_" + i]?.Replace(';', ',').Replace('\r', ' ').Replace('\n', ' ');
                 }
-                File.WriteAllLines(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"), normalLines.Select(x => string.Join(";", x)), System.Text.Encoding.ASCII);
+                File.WriteAllLines(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"), normalLines.Select(x => string.Join(";", x)), new System.Text.UTF8Encoding());
             }
             writer.Write("ok");
         }

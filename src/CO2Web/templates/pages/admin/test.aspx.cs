@@ -30,7 +30,9 @@ namespace CO2Web.Templates.Pages.Admin
         /// </summary>
         private void btnAddChild_Click(object sender, EventArgs e)
         {
-            // Needs a selected tree node; with none, SelectedNode is null and this throws.
+            // A child needs a selected tree node to go under; with none, nothing is added.
+            if (tree.SelectedNode == null)
+                return;
             Library.Node currentNode = FindNodeWithID(_nodes, tree.SelectedNode.Value);
 
             Node newNode = new Node() { ID = Guid.NewGuid().ToString(), Title = "Ny nod" };
@@ -48,6 +50,9 @@ namespace CO2Web.Templates.Pages.Admin
 
         private void btnSave_Click(object sender, EventArgs e)
         {
+            // With no selected tree node there is no title to change.
+            if (tree.SelectedNode == null)
+                return;
             Library.Node currentNode = FindNodeWithID(_nodes, tree.SelectedNode.Value);
             if(currentNode != null)
             {

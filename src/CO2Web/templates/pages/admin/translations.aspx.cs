@@ -40,20 +40,23 @@ namespace CO2Web.Templates.Pages.Admin
         /// </summary>
         public string TableData()
         {
-            CO2Web.Library.Translations.EnsureLoaded();
-
             List<string[]> lines = new List<string[]>();
-            foreach(var group in CO2Web.Library.Translations.Groups)
+            lock (CO2Web.Library.Translations.SyncRoot)
             {
-                foreach(var trans in group.Translations)
+                CO2Web.Library.Translations.EnsureLoaded();
+
+                foreach(var group in CO2Web.Library.Translations.Groups)
                 {
-                    lines.Add(new string[]
+                    foreach(var trans in group.Translations)
                     {
-                        group.Name,
-                        trans.Key,
-                        trans.Value.Length > 40 ? HttpUtility.HtmlEncode(trans.Value.Substring(0, 40)) + "..." : HttpUtility.HtmlEncode(trans.Value),
-                        trans.Value
-                    });
+                        lines.Add(new string[]
+                        {
+                            group.Name,
+                            trans.Key,
+                            trans.Value.Length > 40 ? HttpUtility.HtmlEncode(trans.Value.Substring(0, 40)) + "..." : HttpUtility.HtmlEncode(trans.Value),
+                            trans.Value
+                        });
+                    }
                 }
             }
 
