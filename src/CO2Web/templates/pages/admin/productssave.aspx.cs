@@ -30,9 +30,8 @@ namespace CO2Web.Templates.Pages.Admin
                 for (int i = 1; i <= noFields; i++)
                 {
                     // A field missing from the request becomes null, which Join writes as an empty
-                    // cell; the table has no quoting, so a separator or line break in a value is
-                    // replaced.
-                    toSave[i - 1] = Request["field_" + i]?.Replace(';', ',').Replace('\r', ' ').Replace('\n', ' ');
+                    // cell.
+                    toSave[i - 1] = FieldValue(i);
                 }
                 // The new row is appended, so it gets the next index after the existing rows.
                 File.AppendAllText(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"), string.Join(";", toSave) + Environment.NewLine, new System.Text.UTF8Encoding());
@@ -45,11 +44,20 @@ namespace CO2Web.Templates.Pages.Admin
                 {
                     // Adding one skips the header line; only the first noFields cells of the row
                     // are replaced.
-                    normalLines[rowId + 1][i - 1] = Request["field_" + i]?.Replace(';', ',').Replace('\r', ' ').Replace('\n', ' ');
+                    normalLines[rowId + 1][i - 1] = FieldValue(i);
                 }
                 File.WriteAllLines(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"), normalLines.Select(x => string.Join(";", x)), new System.Text.UTF8Encoding());
             }
             writer.Write("ok");
+        }
+
+        /// <summary>
+        /// The table has no quoting, so a separator or line break in a value is replaced; a missing
+        /// field stays null.
+        /// </summary>
+        private string FieldValue(int i)
+        {
+            return Request["field_" + i]?.Replace(';', ',').Replace('\r', ' ').Replace('\n', ' ');
         }
     }
 }
