@@ -42,7 +42,7 @@ namespace CO2Web.Templates.Pages
         public int Percent(int source, float compareto)
         {
             // Truncates toward zero: 45 against 200 gives 22.
-            return (int)(((float)source / compareto) * 100);
+            return (int)((source / compareto) * 100);
         }
 
         public int TimesOf(int source, float compareto)
@@ -73,23 +73,21 @@ namespace CO2Web.Templates.Pages
             }
             else
             {
-                nodes = this.CurrentNode.Nodes;
-
-                // An ID holds its ancestors' names joined by "---", so "A---B---C" yields the
-                // links A, A---B and A---B---C.
-                var a = this.CurrentNode.ID.Split(new string[] { "---" }, StringSplitOptions.None);
-                for (int i = 0; i < a.Length; i++)
+                // An ID holds its ancestors' names joined by Node.IDDelimiter, so "A---B---C" yields
+                // the links A, A---B and A---B---C.
+                var crumb = this.CurrentNode.ID.Split(new string[] { Node.IDDelimiter }, StringSplitOptions.None);
+                for (int i = 0; i < crumb.Length; i++)
                 {
-                    string tmp = string.Join("---", a.Take(i + 1));
+                    string path = string.Join(Node.IDDelimiter, crumb.Take(i + 1));
                     // A prefix ending in the separator comes from an empty segment and gets no
                     // link.
-                    if (!tmp.EndsWith("---"))
+                    if (!path.EndsWith(Node.IDDelimiter))
                     {
                         pcCrumb.Controls.Add(new LiteralControl { Text = " / " });
                         pcCrumb.Controls.Add(new HyperLink
                         {
-                            NavigateUrl = "imagepage.aspx?id=" + HttpUtility.UrlEncode(tmp),
-                            Text = a[i]
+                            NavigateUrl = "imagepage.aspx?id=" + HttpUtility.UrlEncode(path),
+                            Text = crumb[i]
                         });
                     }
                 }
