@@ -53,8 +53,7 @@ namespace CO2Web.Library
         }
 
         /// <summary>
-        /// Production)
-        /// Transport
+        /// Production and transport
         /// </summary>
         public int GetGWPConv()
         {
@@ -69,9 +68,7 @@ namespace CO2Web.Library
         }
 
         /// <summary>
-        /// Raw materials)
-        /// Production)
-        /// Transport
+        /// Raw materials, production and transport
         /// </summary>
         public int GetGWPTotal()
         {
@@ -114,7 +111,6 @@ namespace CO2Web.Library
             Dictionary<string, Node> mapping = new Dictionary<string, Node>();
             var lines = File.ReadAllLines(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"));
             List<Node> top = new List<Node>();
-            int cnt = 0;
             // The first line is the header row.
             foreach (var line in lines.Skip(1))
             {
@@ -139,7 +135,6 @@ namespace CO2Web.Library
                             // node; later rows with the same prefix never overwrite them.
                             n = new Node() { ID = id, Title = items[i], SleevePlusTopWeight = items[79], CapOpeningWeight = items[82], TotalWeight = items[83], PaperWeight = items[84], AluminiumWeight = items[85], PlasticWeight = items[86], BiobasedWeight = items[87], ImageUrl = items[94 + i], LastImage = items[98] };
                             mapping[n.ID] = n;
-                            cnt++;
                         }
                         if(i != 0)
                         {
