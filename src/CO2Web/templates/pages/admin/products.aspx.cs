@@ -34,13 +34,13 @@ namespace CO2Web.Templates.Pages.Admin
             DataFields.Insert(0, "ID");
             _dataHeader = DataFields.ToArray();
 
-            var normalLines = lines.Skip(1).ToArray();            
+            var dataLines = lines.Skip(1).ToArray();            
 
-            for(int i = 0;i < normalLines.Length;i++)
+            for(int i = 0;i < dataLines.Length;i++)
             {
                 // Row 0 is the first line after the header, which is file line 1; the delete and
                 // edit pages add one back.
-                _dataRows.Add((i + ";" + normalLines[i]).Split(';').ToArray());
+                _dataRows.Add((i + ";" + dataLines[i]).Split(';'));
             }
         }
 
@@ -65,16 +65,16 @@ namespace CO2Web.Templates.Pages.Admin
         /// </summary>
         public string GetColumnDefsJson()
         {
-            List<int> offset = new List<int>();
-            offset.Add(0);
+            List<int> columns = new List<int>();
+            columns.Add(0);
             for(int i = 8;i < _dataHeader.Count();i++)
             {
-                offset.Add(i);
+                columns.Add(i);
             }
             return JsonConvert.SerializeObject(new
             {
                 orderable = false,
-                targets = offset
+                targets = columns
             });
         }
     }

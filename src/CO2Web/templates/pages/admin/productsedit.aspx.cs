@@ -31,7 +31,7 @@ namespace CO2Web.Templates.Pages.Admin
 
                 // Adding one skips the header; an id past the last row throws.
                 var editRow = lines[rowId + 1];
-                DataValues = editRow.Split(';').ToArray();
+                DataValues = editRow.Split(';');
             }
 
             // An ID column is added in front to line up with the index column on the list page.

@@ -22,12 +22,12 @@ namespace CO2Web.Templates.Pages.Admin
         {
             var lines = File.ReadAllLines(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"), System.Text.Encoding.UTF8);
             // The header decides how many fields are expected, numbered field_1 to field_N.
-            var noFields = lines.Take(1).First().Split(';').Count();
+            var fieldCount = lines.First().Split(';').Count();
 
             if (string.IsNullOrEmpty(Request["row_id"]))
             {
-                var toSave = new string[noFields];
-                for (int i = 1; i <= noFields; i++)
+                var toSave = new string[fieldCount];
+                for (int i = 1; i <= fieldCount; i++)
                 {
                     // A field missing from the request becomes null, which Join writes as an empty
                     // cell.
@@ -39,14 +39,14 @@ namespace CO2Web.Templates.Pages.Admin
             else
             {
                 var rowId = int.Parse(Request["row_id"]);
-                var normalLines = lines.Select(x => x.Split(';')).ToArray();
-                for (int i = 1; i <= noFields; i++)
+                var rows = lines.Select(x => x.Split(';')).ToArray();
+                for (int i = 1; i <= fieldCount; i++)
                 {
-                    // Adding one skips the header line; only the first noFields cells of the row
+                    // Adding one skips the header line; only the first fieldCount cells of the row
                     // are replaced.
-                    normalLines[rowId + 1][i - 1] = FieldValue(i);
+                    rows[rowId + 1][i - 1] = FieldValue(i);
                 }
-                File.WriteAllLines(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"), normalLines.Select(x => string.Join(";", x)), new System.Text.UTF8Encoding());
+                File.WriteAllLines(HttpContext.Current.Server.MapPath("~/App_Data/table.csv"), rows.Select(x => string.Join(";", x)), new System.Text.UTF8Encoding());
             }
             writer.Write("ok");
         }
