@@ -11,7 +11,7 @@ namespace CO2Web.Templates.Pages.Admin
 {
     public partial class Test : BaseAdminPage
     {
-        Library.Node _nodes = null;
+        Node _root;
 
         /// <summary>
         /// Handlers are attached before base.OnInit so they exist when postback events are raised.
@@ -33,7 +33,7 @@ namespace CO2Web.Templates.Pages.Admin
             // A child needs a selected tree node to go under; with none, nothing is added.
             if (tree.SelectedNode == null)
                 return;
-            Library.Node currentNode = FindNodeWithID(_nodes, tree.SelectedNode.Value);
+            Node currentNode = FindNodeWithID(_root, tree.SelectedNode.Value);
 
             Node newNode = new Node() { ID = Guid.NewGuid().ToString(), Title = "Ny nod" };
             currentNode.Nodes.Add(newNode);
@@ -53,7 +53,7 @@ namespace CO2Web.Templates.Pages.Admin
             // With no selected tree node there is no title to change.
             if (tree.SelectedNode == null)
                 return;
-            Library.Node currentNode = FindNodeWithID(_nodes, tree.SelectedNode.Value);
+            Node currentNode = FindNodeWithID(_root, tree.SelectedNode.Value);
             if(currentNode != null)
             {
                 currentNode.Title = txtTitle.Text;
@@ -64,7 +64,7 @@ namespace CO2Web.Templates.Pages.Admin
 
         private void tree_SelectedNodeChanged(object sender, EventArgs e)
         {
-            Library.Node currentNode = FindNodeWithID(_nodes, tree.SelectedNode.Value);
+            Node currentNode = FindNodeWithID(_root, tree.SelectedNode.Value);
             if(currentNode != null)
             {
                 txtTitle.Text = currentNode.Title;
@@ -72,7 +72,7 @@ namespace CO2Web.Templates.Pages.Admin
         }
 
         /// <summary>
-        /// The file is reread on every request, including postbacks, so _nodes is always set before
+        /// The file is reread on every request, including postbacks, so _root is always set before
         /// the event handlers run.
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
@@ -84,7 +84,7 @@ namespace CO2Web.Templates.Pages.Admin
         {
             JavaScriptSerializer s = new JavaScriptSerializer();
             string path = Server.MapPath("~/App_Data/") + "data.json";
-            var json = s.Serialize(_nodes);
+            var json = s.Serialize(_root);
             System.IO.File.WriteAllText(path, json);
         }
 
@@ -94,13 +94,13 @@ namespace CO2Web.Templates.Pages.Admin
             string path = Server.MapPath("~/App_Data/") + "data.json";
             string json = System.IO.File.ReadAllText(path);
             // The JSON root is a wrapper node; only its children show in the tree.
-            _nodes = serializer.Deserialize<Node>(json);
+            _root = serializer.Deserialize<Node>(json);
 
             // The tree is filled only on the first request; after that it comes back from view
             // state.
             if (!IsPostBack)
             {
-                ParseNodes(_nodes.Nodes, tree.Nodes);
+                ParseNodes(_root.Nodes, tree.Nodes);
             }
         }
 

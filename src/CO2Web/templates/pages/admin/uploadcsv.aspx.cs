@@ -14,7 +14,7 @@ namespace CO2Web.Templates.Pages.Admin
             DownloadButton.Text = Translate("DownloadButtonText", "Admin");
         }
 
-        protected void CSVButtonUpload_Click(object sender, EventArgs e)
+        protected void CSVUploadButton_Click(object sender, EventArgs e)
         {
             // Get the file from the web page
             string uploadFolderPath = Server.MapPath("~/App_Data");
