@@ -86,8 +86,7 @@ namespace CO2Web.Templates.Pages
         public string GetNodesJson()
         {
             var nodes = Node.LoadFromCSV();
-            var json = JsonConvert.SerializeObject(nodes);
-            return json;
+            return JsonConvert.SerializeObject(nodes);
         }
     }
 }
